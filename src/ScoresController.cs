@@ -13,12 +13,12 @@ public class ScoresController : MonoBehaviour
     }
 
     /// <summary>
-    /// Shows two digits: 37 gives sprites 3 and 7; Numbers needs ten entries, and 100 or more or a
+    /// Shows the last two digits: 37 and 137 give sprites 3 and 7; Numbers needs ten entries, and a
     /// negative value goes out of range.
     /// </summary>
     public void SetScores(int scores)
     {
-        var first = scores/10;
+        var first = scores/10%10;
         var second = scores%10;
         FirstLetter.sprite = Numbers[first];
         SecondLetter.sprite = Numbers[second];
