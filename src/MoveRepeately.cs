@@ -22,8 +22,8 @@ public class MoveRepeately : MonoBehaviour
             enabled = false;
         }
         // With Speed 2 and TileSizeX 3, at 2 seconds the offset is 4 mod 3 = 1.
-        var newPosition = Mathf.Repeat(Time.time * Speed, TileSizeX);
-        transform.position = new Vector3(startPosition.x - newPosition,
+        var offset = Mathf.Repeat(Time.time * Speed, TileSizeX);
+        transform.position = new Vector3(startPosition.x - offset,
             transform.position.y, 
             transform.position.z);
     }
